@@ -86,7 +86,7 @@ namespace WinFormApp
         {
 			InitializeComponent();
 			this.Text += " - " + WebPage.GetConfig("fypAppName");
-			USER_BIRTHDAY.Text =  DateTime.Now.ToString();
+			USER_BIRTHDAY.Value = DateTime.Now;
 			//创建操作对象
 			Access dbManager = new Access();
 			try
