@@ -35,6 +35,8 @@ namespace HttpMonitorStub
         private readonly IntPtr m_pConnectionPoint;
         private readonly Dictionary<int, _IHttpMonEvents> m_Sinks = new Dictionary<int, _IHttpMonEvents>();
         private int m_nLastCookie;
+        // Keeps this object, and so its vtable's delegates, alive while COM holds a reference to it.
+        private GCHandle m_hSelf;
 
         /// <summary>The connection point's COM reference count, changed by AddRef and Release.</summary>
         public int RefCount { get; private set; }
@@ -95,12 +97,20 @@ namespace HttpMonitorStub
 
         private int AddRef(IntPtr self)
         {
-            return ++RefCount;
+            if (RefCount++ == 0)
+            {
+                m_hSelf = GCHandle.Alloc(this);
+            }
+            return RefCount;
         }
 
         private int Release(IntPtr self)
         {
-            return --RefCount;
+            if (--RefCount == 0)
+            {
+                m_hSelf.Free();
+            }
+            return RefCount;
         }
 
         private int Advise(IntPtr self, IntPtr pUnkSink, out int pdwCookie)
