@@ -49,7 +49,7 @@ namespace WinFormApp
 		{
 			bIsEdit = true;
 			strReq_USER_ID = DBString.ConvertInSql(strUSER_ID);
-			strReq_USER_NAME = DBString.ConvertInSql(strUSER_NAME);
+			strReq_USER_NAME = strUSER_NAME;
 			Initialize();
 		}
 		#endregion
@@ -120,7 +120,7 @@ namespace WinFormApp
 							//生日 DateTimePicker控件
 							if(((object)item["USER_BIRTHDAY"]).ToString().Length > 0)
 							{
-								USER_BIRTHDAY.Text = ((object)item["USER_BIRTHDAY"]).FormatDateTime("yyyy-MM-dd hh:mm:ss");
+								USER_BIRTHDAY.Text = ((object)item["USER_BIRTHDAY"]).FormatDateTime("yyyy-MM-dd HH:mm:ss");
 							}
 							//相片 TextBox控件对应没默认值
 							USER_PHOTO.Text = ((object)item["USER_PHOTO"]).ToString();
@@ -378,7 +378,7 @@ namespace WinFormApp
 						if(bIsEdit)
 						{
 							string userId = long.Parse(strReq_USER_ID, NumberStyles.Integer, CultureInfo.InvariantCulture).ToString(CultureInfo.InvariantCulture);
-							dbManager.Update(item,"USER","[USER_ID] = "+userId+" and [USER_NAME] = '"+strReq_USER_NAME+"'");
+							dbManager.Update(item,"USER","[USER_ID] = "+userId+" and [USER_NAME] = '"+DBString.ConvertInSql(strReq_USER_NAME)+"'");
 						}
 						else
 						{
@@ -565,7 +565,7 @@ namespace WinFormApp
             this.USER_BIRTHDAY.TabIndex = 3;
             this.USER_BIRTHDAY.Size = new System.Drawing.Size(565, 21);
             this.USER_BIRTHDAY.Validated += new System.EventHandler(this.USER_BIRTHDAY_Validated);
-            this.USER_BIRTHDAY.CustomFormat = "yyyy-MM-dd hh:mm:ss";
+            this.USER_BIRTHDAY.CustomFormat = "yyyy-MM-dd HH:mm:ss";
             this.USER_BIRTHDAY.Format = System.Windows.Forms.DateTimePickerFormat.Custom;
             // 
             // label_USER_PHOTO

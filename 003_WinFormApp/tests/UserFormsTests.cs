@@ -24,7 +24,7 @@ namespace WinFormApp.Tests
             AppDomain.CurrentDomain.SetData("DataDirectory", dataDirectory);
             Query(File.ReadAllText(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "schema.sql")));
             Query("insert into [USER] ([USER_NAME], [USER_PWD], [USER_BIRTHDAY], [USER_PHOTO], [USER_COMPANY], [USER_DEPT], [USER_INFO])"
-                + " values ('王五', 'pw', '2000-01-02 03:04:05', 'p.jpg', 1, 2, '备注'), ('赵六', '', '1990-05-06 07:08:09', '', 2, 4, '')");
+                + " values ('王''五', 'pw', '2000-01-02 15:04:05', 'p.jpg', 1, 2, '备注'), ('赵六', '', '1990-05-06 07:08:09', '', 2, 4, '')");
             search = new USER_Search();
             search.Show();
         }
@@ -97,7 +97,7 @@ namespace WinFormApp.Tests
             Assert.Equal(new[] { "保存数据成功" }, Click(add, "btn_Submit"));
 
             Assert.Equal("张三|secret|2|5", Query("select [USER_NAME] || '|' || [USER_PWD] || '|' || [USER_COMPANY] || '|' || [USER_DEPT] from [USER] where [USER_ID] = 3"));
-            Assert.Equal(new[] { "王五", "赵六", "张三" }, GridNames());
+            Assert.Equal(new[] { "王'五", "赵六", "张三" }, GridNames());
             Assert.True(add.IsDisposed);
         }
 
@@ -106,9 +106,9 @@ namespace WinFormApp.Tests
         {
             USER_Add edit = OpenUserAdd("btn_Edit");
 
-            Assert.Equal("王五", Find<TextBox>(edit, "USER_NAME").Text);
+            Assert.Equal("王'五", Find<TextBox>(edit, "USER_NAME").Text);
             Assert.Equal("pw", Find<TextBox>(edit, "USER_PWD").Text);
-            Assert.Equal("2000-01-02 03:04:05", Find<DateTimePicker>(edit, "USER_BIRTHDAY").Text);
+            Assert.Equal("2000-01-02 15:04:05", Find<DateTimePicker>(edit, "USER_BIRTHDAY").Text);
             Assert.Equal("1", Find<ComboBox>(edit, "USER_COMPANY").SelectedValue);
             Assert.Equal("2", Find<ComboBox>(edit, "USER_DEPT").SelectedValue);
             Assert.Equal("备注", Find<TextBox>(edit, "USER_INFO").Text);
@@ -117,7 +117,7 @@ namespace WinFormApp.Tests
             Find<ComboBox>(edit, "USER_DEPT").SelectedValue = "3";
             Assert.Equal(new[] { "保存数据成功" }, Click(edit, "btn_Submit"));
 
-            Assert.Equal("王五五|3|1", Query("select [USER_NAME] || '|' || [USER_DEPT] || '|' || [USER_COMPANY] from [USER] where [USER_ID] = 1"));
+            Assert.Equal("王五五|3|1|2000-01-02 15:04:05", Query("select [USER_NAME] || '|' || [USER_DEPT] || '|' || [USER_COMPANY] || '|' || [USER_BIRTHDAY] from [USER] where [USER_ID] = 1"));
             Assert.Equal(new[] { "王五五", "赵六" }, GridNames());
         }
 
