@@ -546,6 +546,7 @@ namespace WinFormApp
             this.USER_PWD.Validated += new System.EventHandler(this.USER_PWD_Validated);
             this.USER_PWD.BorderStyle = System.Windows.Forms.BorderStyle.FixedSingle;
             this.USER_PWD.MaxLength = 50;
+            this.USER_PWD.PasswordChar = '*';
             // 
             // label_USER_BIRTHDAY
             // 

@@ -108,6 +108,7 @@ namespace WinFormApp.Tests
 
             Assert.Equal("王'五", Find<TextBox>(edit, "USER_NAME").Text);
             Assert.Equal("pw", Find<TextBox>(edit, "USER_PWD").Text);
+            Assert.Equal('*', Find<TextBox>(edit, "USER_PWD").PasswordChar);
             Assert.Equal("2000-01-02 15:04:05", Find<DateTimePicker>(edit, "USER_BIRTHDAY").Text);
             Assert.Equal("1", Find<ComboBox>(edit, "USER_COMPANY").SelectedValue);
             Assert.Equal("2", Find<ComboBox>(edit, "USER_DEPT").SelectedValue);
