@@ -105,7 +105,7 @@ namespace WinFormApp
 					{
 						try
 						{
-							if(item.ContainsKey("USER_COMPANY") && ((object)item["USER_COMPANY"]).ToString().Length > 0)
+							if(item.ContainsKey("USER_COMPANY") && item["USER_COMPANY"].ToString().Length > 0)
 							{
 								string con = "";
 								con = " Where [COMPANY_ID]=" + item["USER_COMPANY"].ToString()+"";
@@ -114,22 +114,22 @@ namespace WinFormApp
 							}
 							
 							//用户名 TextBox控件对应没默认值
-							USER_NAME.Text = ((object)item["USER_NAME"]).ToString();
+							USER_NAME.Text = item["USER_NAME"].ToString();
 							//密码 TextBox控件对应没默认值
-							USER_PWD.Text = ((object)item["USER_PWD"]).ToString();
+							USER_PWD.Text = item["USER_PWD"].ToString();
 							//生日 DateTimePicker控件
-							if(((object)item["USER_BIRTHDAY"]).ToString().Length > 0)
+							if(item["USER_BIRTHDAY"].ToString().Length > 0)
 							{
-								USER_BIRTHDAY.Text = ((object)item["USER_BIRTHDAY"]).FormatDateTime("yyyy-MM-dd HH:mm:ss");
+								USER_BIRTHDAY.Text = item["USER_BIRTHDAY"].FormatDateTime("yyyy-MM-dd HH:mm:ss");
 							}
 							//相片 TextBox控件对应没默认值
-							USER_PHOTO.Text = ((object)item["USER_PHOTO"]).ToString();
+							USER_PHOTO.Text = item["USER_PHOTO"].ToString();
 							//公司 ComboBox控件
-							USER_COMPANY.SelectedValue =  ((object)item["USER_COMPANY"]).ToString();
+							USER_COMPANY.SelectedValue =  item["USER_COMPANY"].ToString();
 							//部门 ComboBox控件
-							USER_DEPT.SelectedValue = ((object)item["USER_DEPT"]).ToString();
+							USER_DEPT.SelectedValue = item["USER_DEPT"].ToString();
 							//用户信息 TextBox控件对应没默认值
-							USER_INFO.Text = ((object)item["USER_INFO"]).ToString();
+							USER_INFO.Text = item["USER_INFO"].ToString();
 						}
 						catch(Exception ee)
 						{
