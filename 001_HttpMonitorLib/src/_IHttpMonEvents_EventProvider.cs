@@ -29,32 +29,11 @@ namespace HttpMonitorLib
         /// </summary>
         private void Init()
         {
-            System.Runtime.InteropServices.ComTypes.IConnectionPoint tmp_ConnectionPoint_0;
-            tmp_ConnectionPoint_0 = null;
             // These sixteen bytes form the id of the event interface looked up below.
-            // System.Guid(byte[]) requires exactly sixteen.
-            var iidBytes = new byte[16];
-            iidBytes[0] = 222;
-            iidBytes[1] = 127;
-            iidBytes[2] = 18;
-            iidBytes[3] = 225;
-            iidBytes[4] = 247;
-            iidBytes[5] = 128;
-            iidBytes[6] = 134;
-            iidBytes[7] = 78;
-            iidBytes[8] = 166;
-            iidBytes[9] = 1;
-            iidBytes[10] = 113;
-            iidBytes[11] = 187;
-            iidBytes[12] = 136;
-            iidBytes[13] = 92;
-            iidBytes[14] = 233;
-            iidBytes[15] = 218;
-            var iid = new System.Guid(iidBytes);
+            var iid = new System.Guid(new byte[] { 222, 127, 18, 225, 247, 128, 134, 78, 166, 1, 113, 187, 136, 92, 233, 218 });
             // If the lookup throws, m_ConnectionPoint is never assigned and stays null, so the
             // next add tries Init again.
-            m_ConnectionPointContainer.FindConnectionPoint(ref iid, out tmp_ConnectionPoint_0);
-            m_ConnectionPoint = tmp_ConnectionPoint_0;
+            m_ConnectionPointContainer.FindConnectionPoint(ref iid, out m_ConnectionPoint);
             // Created together with the connection point, so within these methods the two fields
             // are set and cleared as a pair.
             m_aEventSinkHelpers = new System.Collections.ArrayList();
@@ -80,12 +59,10 @@ namespace HttpMonitorLib
                     Init();
                 }
                 var sinkHelper = new _IHttpMonEvents_SinkHelper();
-                var tmp_DWord = 0;
                 // Advise runs before the helper is stored, so if it throws, the list is unchanged.
                 // The returned cookie is kept on the helper because Unadvise needs it to
                 // disconnect exactly this sink.
-                m_ConnectionPoint.Advise(sinkHelper, out tmp_DWord);
-                sinkHelper.m_dwCookie = tmp_DWord;
+                m_ConnectionPoint.Advise(sinkHelper, out sinkHelper.m_dwCookie);
                 sinkHelper.m_OnRequestDelegate = handler;
                 m_aEventSinkHelpers.Add(sinkHelper);
             }
@@ -112,11 +89,10 @@ namespace HttpMonitorLib
                 // because the last handler was removed. A remove is then a no-op.
                 if (m_aEventSinkHelpers != null)
                 {
-                    var tmp_Count = m_aEventSinkHelpers.Count;
-                    var tmp_i = 0;
-                    for (; tmp_i < tmp_Count; tmp_i++)
+                    var count = m_aEventSinkHelpers.Count;
+                    for (var i = 0; i < count; i++)
                     {
-                        var sinkHelper = (_IHttpMonEvents_SinkHelper)m_aEventSinkHelpers[tmp_i];
+                        var sinkHelper = (_IHttpMonEvents_SinkHelper)m_aEventSinkHelpers[i];
                         // Matching uses delegate equality, so a new delegate for the same method
                         // and target removes the earlier subscription. A null handler, or one
                         // never added, matches nothing and the call changes nothing.
@@ -124,15 +100,15 @@ namespace HttpMonitorLib
                         {
                             // The cookie is read from sinkHelper, which was fetched above, so
                             // dropping the entry from the list first does not lose it.
-                            m_aEventSinkHelpers.RemoveAt(tmp_i);
+                            m_aEventSinkHelpers.RemoveAt(i);
                             // Only this helper's sink is disconnected. Other handlers keep their
                             // own cookies and stay connected.
                             m_ConnectionPoint.Unadvise(sinkHelper.m_dwCookie);
-                            // tmp_Count was read before RemoveAt, so a value of 1 means the list
+                            // The count was read before RemoveAt, so a value of 1 means the list
                             // is now empty. With three handlers registered, removing one leaves
                             // two and keeps the connection point. With one handler registered,
                             // removing it releases the connection point.
-                            if (tmp_Count <= 1)
+                            if (count <= 1)
                             {
                                 // Nulling both fields below returns the provider to its starting
                                 // state. The next add runs Init again, and removes do nothing
@@ -143,7 +119,7 @@ namespace HttpMonitorLib
                             }
                             // Only the first matching entry is removed, so a handler added twice
                             // needs two removes. Stopping here also keeps the loop from indexing
-                            // past the shortened list, because tmp_Count still holds the old
+                            // past the shortened list, because count still holds the old
                             // length.
                             break;
                         }
@@ -174,9 +150,7 @@ namespace HttpMonitorLib
                     Init();
                 }
                 var sinkHelper = new _IHttpMonEvents_SinkHelper();
-                var tmp_DWord = 0;
-                m_ConnectionPoint.Advise(sinkHelper, out tmp_DWord);
-                sinkHelper.m_dwCookie = tmp_DWord;
+                m_ConnectionPoint.Advise(sinkHelper, out sinkHelper.m_dwCookie);
                 sinkHelper.m_OnResponseDelegate = handler;
                 m_aEventSinkHelpers.Add(sinkHelper);
             }
@@ -201,16 +175,15 @@ namespace HttpMonitorLib
                 System.Threading.Monitor.Enter(this, ref lockTaken);
                 if (m_aEventSinkHelpers != null)
                 {
-                    var tmp_Count = m_aEventSinkHelpers.Count;
-                    var tmp_i = 0;
-                    for (; tmp_i < tmp_Count; tmp_i++)
+                    var count = m_aEventSinkHelpers.Count;
+                    for (var i = 0; i < count; i++)
                     {
-                        var sinkHelper = (_IHttpMonEvents_SinkHelper)m_aEventSinkHelpers[tmp_i];
+                        var sinkHelper = (_IHttpMonEvents_SinkHelper)m_aEventSinkHelpers[i];
                         if (sinkHelper.m_OnResponseDelegate != null && sinkHelper.m_OnResponseDelegate.Equals(handler))
                         {
-                            m_aEventSinkHelpers.RemoveAt(tmp_i);
+                            m_aEventSinkHelpers.RemoveAt(i);
                             m_ConnectionPoint.Unadvise(sinkHelper.m_dwCookie);
-                            if (tmp_Count <= 1)
+                            if (count <= 1)
                             {
                                 Marshal.ReleaseComObject(m_ConnectionPoint);
                                 m_ConnectionPoint = null;
@@ -245,9 +218,7 @@ namespace HttpMonitorLib
                     Init();
                 }
                 var sinkHelper = new _IHttpMonEvents_SinkHelper();
-                var tmp_DWord = 0;
-                m_ConnectionPoint.Advise(sinkHelper, out tmp_DWord);
-                sinkHelper.m_dwCookie = tmp_DWord;
+                m_ConnectionPoint.Advise(sinkHelper, out sinkHelper.m_dwCookie);
                 sinkHelper.m_OnRedirectDelegate = handler;
                 m_aEventSinkHelpers.Add(sinkHelper);
             }
@@ -272,16 +243,15 @@ namespace HttpMonitorLib
                 System.Threading.Monitor.Enter(this, ref lockTaken);
                 if (m_aEventSinkHelpers != null)
                 {
-                    var tmp_Count = m_aEventSinkHelpers.Count;
-                    var tmp_i = 0;
-                    for (; tmp_i < tmp_Count; tmp_i++)
+                    var count = m_aEventSinkHelpers.Count;
+                    for (var i = 0; i < count; i++)
                     {
-                        var sinkHelper = (_IHttpMonEvents_SinkHelper)m_aEventSinkHelpers[tmp_i];
+                        var sinkHelper = (_IHttpMonEvents_SinkHelper)m_aEventSinkHelpers[i];
                         if (sinkHelper.m_OnRedirectDelegate != null && sinkHelper.m_OnRedirectDelegate.Equals(handler))
                         {
-                            m_aEventSinkHelpers.RemoveAt(tmp_i);
+                            m_aEventSinkHelpers.RemoveAt(i);
                             m_ConnectionPoint.Unadvise(sinkHelper.m_dwCookie);
-                            if (tmp_Count <= 1)
+                            if (count <= 1)
                             {
                                 Marshal.ReleaseComObject(m_ConnectionPoint);
                                 m_ConnectionPoint = null;
@@ -315,9 +285,7 @@ namespace HttpMonitorLib
                     Init();
                 }
                 var sinkHelper = new _IHttpMonEvents_SinkHelper();
-                var tmp_DWord = 0;
-                m_ConnectionPoint.Advise(sinkHelper, out tmp_DWord);
-                sinkHelper.m_dwCookie = tmp_DWord;
+                m_ConnectionPoint.Advise(sinkHelper, out sinkHelper.m_dwCookie);
                 sinkHelper.m_OnDataRecievedDelegate = handler;
                 m_aEventSinkHelpers.Add(sinkHelper);
             }
@@ -342,16 +310,15 @@ namespace HttpMonitorLib
                 System.Threading.Monitor.Enter(this, ref lockTaken);
                 if (m_aEventSinkHelpers != null)
                 {
-                    var tmp_Count = m_aEventSinkHelpers.Count;
-                    var tmp_i = 0;
-                    for (; tmp_i < tmp_Count; tmp_i++)
+                    var count = m_aEventSinkHelpers.Count;
+                    for (var i = 0; i < count; i++)
                     {
-                        var sinkHelper = (_IHttpMonEvents_SinkHelper)m_aEventSinkHelpers[tmp_i];
+                        var sinkHelper = (_IHttpMonEvents_SinkHelper)m_aEventSinkHelpers[i];
                         if (sinkHelper.m_OnDataRecievedDelegate != null && sinkHelper.m_OnDataRecievedDelegate.Equals(handler))
                         {
-                            m_aEventSinkHelpers.RemoveAt(tmp_i);
+                            m_aEventSinkHelpers.RemoveAt(i);
                             m_ConnectionPoint.Unadvise(sinkHelper.m_dwCookie);
-                            if (tmp_Count <= 1)
+                            if (count <= 1)
                             {
                                 Marshal.ReleaseComObject(m_ConnectionPoint);
                                 m_ConnectionPoint = null;
@@ -385,9 +352,7 @@ namespace HttpMonitorLib
                     Init();
                 }
                 var sinkHelper = new _IHttpMonEvents_SinkHelper();
-                var tmp_DWord = 0;
-                m_ConnectionPoint.Advise(sinkHelper, out tmp_DWord);
-                sinkHelper.m_dwCookie = tmp_DWord;
+                m_ConnectionPoint.Advise(sinkHelper, out sinkHelper.m_dwCookie);
                 sinkHelper.m_OnCookieSentDelegate = handler;
                 m_aEventSinkHelpers.Add(sinkHelper);
             }
@@ -412,16 +377,15 @@ namespace HttpMonitorLib
                 System.Threading.Monitor.Enter(this, ref lockTaken);
                 if (m_aEventSinkHelpers != null)
                 {
-                    var tmp_Count = m_aEventSinkHelpers.Count;
-                    var tmp_i = 0;
-                    for (; tmp_i < tmp_Count; tmp_i++)
+                    var count = m_aEventSinkHelpers.Count;
+                    for (var i = 0; i < count; i++)
                     {
-                        var sinkHelper = (_IHttpMonEvents_SinkHelper)m_aEventSinkHelpers[tmp_i];
+                        var sinkHelper = (_IHttpMonEvents_SinkHelper)m_aEventSinkHelpers[i];
                         if (sinkHelper.m_OnCookieSentDelegate != null && sinkHelper.m_OnCookieSentDelegate.Equals(handler))
                         {
-                            m_aEventSinkHelpers.RemoveAt(tmp_i);
+                            m_aEventSinkHelpers.RemoveAt(i);
                             m_ConnectionPoint.Unadvise(sinkHelper.m_dwCookie);
-                            if (tmp_Count <= 1)
+                            if (count <= 1)
                             {
                                 Marshal.ReleaseComObject(m_ConnectionPoint);
                                 m_ConnectionPoint = null;
@@ -456,9 +420,7 @@ namespace HttpMonitorLib
                     Init();
                 }
                 var sinkHelper = new _IHttpMonEvents_SinkHelper();
-                var tmp_DWord = 0;
-                m_ConnectionPoint.Advise(sinkHelper, out tmp_DWord);
-                sinkHelper.m_dwCookie = tmp_DWord;
+                m_ConnectionPoint.Advise(sinkHelper, out sinkHelper.m_dwCookie);
                 sinkHelper.m_OnCookieRecievedDelegate = handler;
                 m_aEventSinkHelpers.Add(sinkHelper);
             }
@@ -483,16 +445,15 @@ namespace HttpMonitorLib
                 System.Threading.Monitor.Enter(this, ref lockTaken);
                 if (m_aEventSinkHelpers != null)
                 {
-                    var tmp_Count = m_aEventSinkHelpers.Count;
-                    var tmp_i = 0;
-                    for (; tmp_i < tmp_Count; tmp_i++)
+                    var count = m_aEventSinkHelpers.Count;
+                    for (var i = 0; i < count; i++)
                     {
-                        var sinkHelper = (_IHttpMonEvents_SinkHelper)m_aEventSinkHelpers[tmp_i];
+                        var sinkHelper = (_IHttpMonEvents_SinkHelper)m_aEventSinkHelpers[i];
                         if (sinkHelper.m_OnCookieRecievedDelegate != null && sinkHelper.m_OnCookieRecievedDelegate.Equals(handler))
                         {
-                            m_aEventSinkHelpers.RemoveAt(tmp_i);
+                            m_aEventSinkHelpers.RemoveAt(i);
                             m_ConnectionPoint.Unadvise(sinkHelper.m_dwCookie);
-                            if (tmp_Count <= 1)
+                            if (count <= 1)
                             {
                                 Marshal.ReleaseComObject(m_ConnectionPoint);
                                 m_ConnectionPoint = null;
@@ -526,9 +487,7 @@ namespace HttpMonitorLib
                     Init();
                 }
                 var sinkHelper = new _IHttpMonEvents_SinkHelper();
-                var tmp_DWord = 0;
-                m_ConnectionPoint.Advise(sinkHelper, out tmp_DWord);
-                sinkHelper.m_dwCookie = tmp_DWord;
+                m_ConnectionPoint.Advise(sinkHelper, out sinkHelper.m_dwCookie);
                 sinkHelper.m_OnCacheLoadedDelegate = handler;
                 m_aEventSinkHelpers.Add(sinkHelper);
             }
@@ -553,16 +512,15 @@ namespace HttpMonitorLib
                 System.Threading.Monitor.Enter(this, ref lockTaken);
                 if (m_aEventSinkHelpers != null)
                 {
-                    var tmp_Count = m_aEventSinkHelpers.Count;
-                    var tmp_i = 0;
-                    for (; tmp_i < tmp_Count; tmp_i++)
+                    var count = m_aEventSinkHelpers.Count;
+                    for (var i = 0; i < count; i++)
                     {
-                        var sinkHelper = (_IHttpMonEvents_SinkHelper)m_aEventSinkHelpers[tmp_i];
+                        var sinkHelper = (_IHttpMonEvents_SinkHelper)m_aEventSinkHelpers[i];
                         if (sinkHelper.m_OnCacheLoadedDelegate != null && sinkHelper.m_OnCacheLoadedDelegate.Equals(handler))
                         {
-                            m_aEventSinkHelpers.RemoveAt(tmp_i);
+                            m_aEventSinkHelpers.RemoveAt(i);
                             m_ConnectionPoint.Unadvise(sinkHelper.m_dwCookie);
-                            if (tmp_Count <= 1)
+                            if (count <= 1)
                             {
                                 Marshal.ReleaseComObject(m_ConnectionPoint);
                                 m_ConnectionPoint = null;
@@ -596,9 +554,7 @@ namespace HttpMonitorLib
                     Init();
                 }
                 var sinkHelper = new _IHttpMonEvents_SinkHelper();
-                var tmp_DWord = 0;
-                m_ConnectionPoint.Advise(sinkHelper, out tmp_DWord);
-                sinkHelper.m_dwCookie = tmp_DWord;
+                m_ConnectionPoint.Advise(sinkHelper, out sinkHelper.m_dwCookie);
                 sinkHelper.m_OnMimeTypeAvailableDelegate = handler;
                 m_aEventSinkHelpers.Add(sinkHelper);
             }
@@ -623,16 +579,15 @@ namespace HttpMonitorLib
                 System.Threading.Monitor.Enter(this, ref lockTaken);
                 if (m_aEventSinkHelpers != null)
                 {
-                    var tmp_Count = m_aEventSinkHelpers.Count;
-                    var tmp_i = 0;
-                    for (; tmp_i < tmp_Count; tmp_i++)
+                    var count = m_aEventSinkHelpers.Count;
+                    for (var i = 0; i < count; i++)
                     {
-                        var sinkHelper = (_IHttpMonEvents_SinkHelper)m_aEventSinkHelpers[tmp_i];
+                        var sinkHelper = (_IHttpMonEvents_SinkHelper)m_aEventSinkHelpers[i];
                         if (sinkHelper.m_OnMimeTypeAvailableDelegate != null && sinkHelper.m_OnMimeTypeAvailableDelegate.Equals(handler))
                         {
-                            m_aEventSinkHelpers.RemoveAt(tmp_i);
+                            m_aEventSinkHelpers.RemoveAt(i);
                             m_ConnectionPoint.Unadvise(sinkHelper.m_dwCookie);
-                            if (tmp_Count <= 1)
+                            if (count <= 1)
                             {
                                 Marshal.ReleaseComObject(m_ConnectionPoint);
                                 m_ConnectionPoint = null;
@@ -666,9 +621,7 @@ namespace HttpMonitorLib
                     Init();
                 }
                 var sinkHelper = new _IHttpMonEvents_SinkHelper();
-                var tmp_DWord = 0;
-                m_ConnectionPoint.Advise(sinkHelper, out tmp_DWord);
-                sinkHelper.m_dwCookie = tmp_DWord;
+                m_ConnectionPoint.Advise(sinkHelper, out sinkHelper.m_dwCookie);
                 sinkHelper.m_OnP3PHeaderRecievedDelegate = handler;
                 m_aEventSinkHelpers.Add(sinkHelper);
             }
@@ -692,16 +645,15 @@ namespace HttpMonitorLib
                 System.Threading.Monitor.Enter(this, ref lockTaken);
                 if (m_aEventSinkHelpers != null)
                 {
-                    var tmp_Count = m_aEventSinkHelpers.Count;
-                    var tmp_i = 0;
-                    for (; tmp_i < tmp_Count; tmp_i++)
+                    var count = m_aEventSinkHelpers.Count;
+                    for (var i = 0; i < count; i++)
                     {
-                        var sinkHelper = (_IHttpMonEvents_SinkHelper)m_aEventSinkHelpers[tmp_i];
+                        var sinkHelper = (_IHttpMonEvents_SinkHelper)m_aEventSinkHelpers[i];
                         if (sinkHelper.m_OnP3PHeaderRecievedDelegate != null && sinkHelper.m_OnP3PHeaderRecievedDelegate.Equals(handler))
                         {
-                            m_aEventSinkHelpers.RemoveAt(tmp_i);
+                            m_aEventSinkHelpers.RemoveAt(i);
                             m_ConnectionPoint.Unadvise(sinkHelper.m_dwCookie);
-                            if (tmp_Count <= 1)
+                            if (count <= 1)
                             {
                                 Marshal.ReleaseComObject(m_ConnectionPoint);
                                 m_ConnectionPoint = null;
@@ -735,9 +687,7 @@ namespace HttpMonitorLib
                     Init();
                 }
                 var sinkHelper = new _IHttpMonEvents_SinkHelper();
-                var tmp_DWord = 0;
-                m_ConnectionPoint.Advise(sinkHelper, out tmp_DWord);
-                sinkHelper.m_dwCookie = tmp_DWord;
+                m_ConnectionPoint.Advise(sinkHelper, out sinkHelper.m_dwCookie);
                 sinkHelper.m_OnErrorDelegate = handler;
                 m_aEventSinkHelpers.Add(sinkHelper);
             }
@@ -762,16 +712,15 @@ namespace HttpMonitorLib
                 System.Threading.Monitor.Enter(this, ref lockTaken);
                 if (m_aEventSinkHelpers != null)
                 {
-                    var tmp_Count = m_aEventSinkHelpers.Count;
-                    var tmp_i = 0;
-                    for (; tmp_i < tmp_Count; tmp_i++)
+                    var count = m_aEventSinkHelpers.Count;
+                    for (var i = 0; i < count; i++)
                     {
-                        var sinkHelper = (_IHttpMonEvents_SinkHelper)m_aEventSinkHelpers[tmp_i];
+                        var sinkHelper = (_IHttpMonEvents_SinkHelper)m_aEventSinkHelpers[i];
                         if (sinkHelper.m_OnErrorDelegate != null && sinkHelper.m_OnErrorDelegate.Equals(handler))
                         {
-                            m_aEventSinkHelpers.RemoveAt(tmp_i);
+                            m_aEventSinkHelpers.RemoveAt(i);
                             m_ConnectionPoint.Unadvise(sinkHelper.m_dwCookie);
-                            if (tmp_Count <= 1)
+                            if (count <= 1)
                             {
                                 Marshal.ReleaseComObject(m_ConnectionPoint);
                                 m_ConnectionPoint = null;
@@ -805,9 +754,7 @@ namespace HttpMonitorLib
                     Init();
                 }
                 var sinkHelper = new _IHttpMonEvents_SinkHelper();
-                var tmp_DWord = 0;
-                m_ConnectionPoint.Advise(sinkHelper, out tmp_DWord);
-                sinkHelper.m_dwCookie = tmp_DWord;
+                m_ConnectionPoint.Advise(sinkHelper, out sinkHelper.m_dwCookie);
                 sinkHelper.m_ConfirmRequestDelegate = handler;
                 m_aEventSinkHelpers.Add(sinkHelper);
             }
@@ -832,16 +779,15 @@ namespace HttpMonitorLib
                 System.Threading.Monitor.Enter(this, ref lockTaken);
                 if (m_aEventSinkHelpers != null)
                 {
-                    var tmp_Count = m_aEventSinkHelpers.Count;
-                    var tmp_i = 0;
-                    for (; tmp_i < tmp_Count; tmp_i++)
+                    var count = m_aEventSinkHelpers.Count;
+                    for (var i = 0; i < count; i++)
                     {
-                        var sinkHelper = (_IHttpMonEvents_SinkHelper)m_aEventSinkHelpers[tmp_i];
+                        var sinkHelper = (_IHttpMonEvents_SinkHelper)m_aEventSinkHelpers[i];
                         if (sinkHelper.m_ConfirmRequestDelegate != null && sinkHelper.m_ConfirmRequestDelegate.Equals(handler))
                         {
-                            m_aEventSinkHelpers.RemoveAt(tmp_i);
+                            m_aEventSinkHelpers.RemoveAt(i);
                             m_ConnectionPoint.Unadvise(sinkHelper.m_dwCookie);
-                            if (tmp_Count <= 1)
+                            if (count <= 1)
                             {
                                 Marshal.ReleaseComObject(m_ConnectionPoint);
                                 m_ConnectionPoint = null;
@@ -875,9 +821,7 @@ namespace HttpMonitorLib
                     Init();
                 }
                 var sinkHelper = new _IHttpMonEvents_SinkHelper();
-                var tmp_DWord = 0;
-                m_ConnectionPoint.Advise(sinkHelper, out tmp_DWord);
-                sinkHelper.m_dwCookie = tmp_DWord;
+                m_ConnectionPoint.Advise(sinkHelper, out sinkHelper.m_dwCookie);
                 sinkHelper.m_OnProgressDelegate = handler;
                 m_aEventSinkHelpers.Add(sinkHelper);
             }
@@ -902,16 +846,15 @@ namespace HttpMonitorLib
                 System.Threading.Monitor.Enter(this, ref lockTaken);
                 if (m_aEventSinkHelpers != null)
                 {
-                    var tmp_Count = m_aEventSinkHelpers.Count;
-                    var tmp_i = 0;
-                    for (; tmp_i < tmp_Count; tmp_i++)
+                    var count = m_aEventSinkHelpers.Count;
+                    for (var i = 0; i < count; i++)
                     {
-                        var sinkHelper = (_IHttpMonEvents_SinkHelper)m_aEventSinkHelpers[tmp_i];
+                        var sinkHelper = (_IHttpMonEvents_SinkHelper)m_aEventSinkHelpers[i];
                         if (sinkHelper.m_OnProgressDelegate != null && sinkHelper.m_OnProgressDelegate.Equals(handler))
                         {
-                            m_aEventSinkHelpers.RemoveAt(tmp_i);
+                            m_aEventSinkHelpers.RemoveAt(i);
                             m_ConnectionPoint.Unadvise(sinkHelper.m_dwCookie);
-                            if (tmp_Count <= 1)
+                            if (count <= 1)
                             {
                                 Marshal.ReleaseComObject(m_ConnectionPoint);
                                 m_ConnectionPoint = null;
@@ -945,9 +888,7 @@ namespace HttpMonitorLib
                     Init();
                 }
                 var sinkHelper = new _IHttpMonEvents_SinkHelper();
-                var tmp_DWord = 0;
-                m_ConnectionPoint.Advise(sinkHelper, out tmp_DWord);
-                sinkHelper.m_dwCookie = tmp_DWord;
+                m_ConnectionPoint.Advise(sinkHelper, out sinkHelper.m_dwCookie);
                 sinkHelper.m_GetIServiceProviderOnStartDelegate = handler;
                 m_aEventSinkHelpers.Add(sinkHelper);
             }
@@ -972,16 +913,15 @@ namespace HttpMonitorLib
                 System.Threading.Monitor.Enter(this, ref lockTaken);
                 if (m_aEventSinkHelpers != null)
                 {
-                    var tmp_Count = m_aEventSinkHelpers.Count;
-                    var tmp_i = 0;
-                    for (; tmp_i < tmp_Count; tmp_i++)
+                    var count = m_aEventSinkHelpers.Count;
+                    for (var i = 0; i < count; i++)
                     {
-                        var sinkHelper = (_IHttpMonEvents_SinkHelper)m_aEventSinkHelpers[tmp_i];
+                        var sinkHelper = (_IHttpMonEvents_SinkHelper)m_aEventSinkHelpers[i];
                         if (sinkHelper.m_GetIServiceProviderOnStartDelegate != null && sinkHelper.m_GetIServiceProviderOnStartDelegate.Equals(handler))
                         {
-                            m_aEventSinkHelpers.RemoveAt(tmp_i);
+                            m_aEventSinkHelpers.RemoveAt(i);
                             m_ConnectionPoint.Unadvise(sinkHelper.m_dwCookie);
-                            if (tmp_Count <= 1)
+                            if (count <= 1)
                             {
                                 Marshal.ReleaseComObject(m_ConnectionPoint);
                                 m_ConnectionPoint = null;
