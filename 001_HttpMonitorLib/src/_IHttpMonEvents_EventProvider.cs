@@ -29,8 +29,7 @@ namespace HttpMonitorLib
         /// </summary>
         private void Init()
         {
-            // These sixteen bytes form the id of the event interface looked up below.
-            var iid = new System.Guid(new byte[] { 222, 127, 18, 225, 247, 128, 134, 78, 166, 1, 113, 187, 136, 92, 233, 218 });
+            var iid = typeof(_IHttpMonEvents).GUID;
             // If the lookup throws, m_ConnectionPoint is never assigned and stays null, so the
             // next add tries Init again.
             m_ConnectionPointContainer.FindConnectionPoint(ref iid, out m_ConnectionPoint);
